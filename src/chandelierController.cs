@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class chandelierController : MonoBehaviour
+{
+    public AudioClip impact;
+	public Material[] materials;
+
+	public virtual void Start()
+	{
+		GameObject warlord = GameObject.FindWithTag("warlord");
+		warlord.renderer.material = materials[0];
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+        //getting hit by the chandelier changes the warlords' material and rotates him to the other side
+		if(collision.gameObject.tag == "warlord")
+		{
+			Destroy(gameObject);
+			var warlord = GameObject.FindWithTag("warlord");
+			warlord.renderer.material = materials[1];
+			Quaternion rotation = warlord.transform.rotation;
+			rotation.y = 270;
+			warlord.transform.rotation = rotation;
+			wizardShootingController.firestorm = true;
+            audio.PlayOneShot(impact, 7);
+        }
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
