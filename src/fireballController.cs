@@ -93,7 +93,7 @@ public class fireballController : MonoBehaviour
 					scoreController.score *= 5;
 					multiplierMessage = "5x Multiplier";
 				}	
-				else if(timingScript.gameDuration >= 61 && timingScript.gameDuration < 180)
+				else if(timingScript.gameDuration >= 61 && timingScript.gameDuration <= 180)
 				{
 					scoreController.score *= 2;
 					multiplierMessage = "2x Multiplier";

@@ -35,6 +35,8 @@ public class mainMenuController : MonoBehaviour
 		if(GUI.Button(new Rect(screenX + 100,  screenY + 15,150,25), "Play")) //button to level loaded
 		{
 			timingScript.gameDuration = 0; //resetting timer from timing script
+			arrowController.hasLost = false; //a new game is neither lost nor has a high score yet
+			fireballController.hasHighScore = false;
 			Application.LoadLevel(1);
 		}
 		GUI.color = Color.white;
