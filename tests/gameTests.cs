@@ -19,6 +19,8 @@ public class gameTests
 
 	static GameObject find(string tag) => GameObject.FindWithTag(tag);
 	static bool gone(GameObject g) => !Engine.scene.Contains(g);
+	//arrows stand where the archer that shot them stands
+	static GameObject[] arrowsOf(string archer) => Engine.scene.Where(g => g.tag == "arrow" && g.transform.position.x == find(archer).transform.position.x).ToArray();
 
 	//from the main menu: the name typed, Play clicked and the level's first frame run
 	static void play(string name = "Tester")
@@ -197,18 +199,19 @@ public class gameTests
 		Assert.Null(find("arrow"));
 		engineHost.run(100);
 		foreach(string tag in new[] { "archer1", "archer2", "archer3" })
-			Assert.Contains(Engine.scene, g => g.tag == "arrow" && g.transform.position.x == find(tag).transform.position.x);
+			Assert.NotEmpty(arrowsOf(tag));
 	}
 
 	[Fact]
 	public void archersTagsSetTheLeastForceOfTheirArrows()
 	{
 		play();
-		foreach(var (tag, least) in new[] { ("archer1", 90), ("archer2", 700), ("archer3", 990) })
+		var leastForces = new[] { ("archer1", 90), ("archer2", 700), ("archer3", 990) };
+		foreach(var (tag, least) in leastForces)
 			find(tag).GetComponent<archerShootingController>().maxRange = least + 1;
 		engineHost.run(132);
-		foreach(var (tag, least) in new[] { ("archer1", 90), ("archer2", 700), ("archer3", 990) })
-			foreach(GameObject arrow in Engine.scene.Where(g => g.tag == "arrow" && g.transform.position.x == find(tag).transform.position.x))
+		foreach(var (tag, least) in leastForces)
+			foreach(GameObject arrow in arrowsOf(tag))
 				Assert.Equal(-least, arrow.rigidbody.velocity.x, 2);
 	}
 
