@@ -33,7 +33,7 @@ public static class engineHost
 		new GameObject("platform", typeof(platformController)) { tag = "platform" };
 		new GameObject("floor", typeof(floorController)) { tag = "floor" }.transform.position = new Vector3(0, -6, 0);
 		new GameObject("chain") { tag = "chandelierChain" };
-		GameObject chandelier = new GameObject("chandelier", typeof(Rigidbody), typeof(AudioSource)) { tag = "chandelier" };
+		GameObject chandelier = new GameObject("chandelier", typeof(Rigidbody)) { tag = "chandelier" };
 		chandelier.rigidbody.isKinematic = true;
 		chandelierController falling = chandelier.AddComponent<chandelierController>();
 		falling.materials = new[] { new Material { name = "warlordDressed" }, new Material { name = "warlordStruck" } };

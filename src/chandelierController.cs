@@ -26,10 +26,10 @@ public class chandelierController : MonoBehaviour
 			var warlord = GameObject.FindWithTag("warlord");
 			warlord.renderer.material = materials[1];
 			Quaternion rotation = warlord.transform.rotation;
-			rotation.y = 270;
+			rotation = Quaternion.Euler(rotation.eulerAngles.x, 270, rotation.eulerAngles.z);
 			warlord.transform.rotation = rotation;
 			wizardShootingController.firestorm = true;
-            audio.PlayOneShot(impact, 7);
+            AudioSource.PlayClipAtPoint(impact, transform.position, 7); //played apart, as this object is destroyed at frame end
         }
 	}
 	

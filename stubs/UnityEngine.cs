@@ -73,7 +73,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public Renderer renderer => gameObject.renderer;
 		public Rigidbody rigidbody => gameObject.rigidbody;
-		public AudioSource audio => gameObject.GetComponent<AudioSource>();
 	}
 
 	public class MonoBehaviour : Component
@@ -111,6 +110,14 @@ namespace UnityEngine
 	{
 		public AudioClip played;
 		public void PlayOneShot(AudioClip clip, float volume) => played = clip;
+
+		// an object of its own plays the clip, outliving the caller's
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+		{
+			GameObject player = new GameObject("one shot audio", typeof(AudioSource));
+			player.transform.position = position;
+			player.GetComponent<AudioSource>().PlayOneShot(clip, volume);
+		}
 	}
 
 	public struct ContactPoint { public Vector3 point; }

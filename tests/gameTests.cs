@@ -147,9 +147,9 @@ public class gameTests
 		Assert.Same(falling.materials[0], warlord.renderer.material);
 		engineHost.hit(chandelier, "warlord");
 		Assert.Same(falling.materials[1], warlord.renderer.material);
-		Assert.Equal(270, warlord.transform.rotation.y);
+		Assert.Equal(270, warlord.transform.eulerAngles.y, 2);
 		Assert.True(wizardShootingController.firestorm);
-		Assert.Same(falling.impact, chandelier.GetComponent<AudioSource>().played);
+		Assert.Contains(Engine.scene, g => g.GetComponent<AudioSource>()?.played == falling.impact); //still playing once the chandelier is gone
 	}
 
 	[Fact]
