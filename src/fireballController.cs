@@ -16,7 +16,7 @@ public class fireballController : MonoBehaviour
 	[NonSerialized]
 	public static string myPlayerName;//couldn't access this in main menu script because game over started in different script
 	[NonSerialized]
-	public static System.Object canSaveScore; //couldn't access this in game over script because game over started in different script
+	public static bool canSaveScore; //couldn't access this in game over script because game over started in different script
 	[NonSerialized]
 	public static int highscore; //if I declare this in main menu script, odd results for players score is found when starting game
 	[NonSerialized]
@@ -33,7 +33,7 @@ public class fireballController : MonoBehaviour
 	public virtual void Update()
 	{
 		//saving score if criteria is met from wizard shooting controller
-		if(canSaveScore is true)
+		if(canSaveScore)
 		{
 			getScores();
 			saveScore();

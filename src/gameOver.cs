@@ -37,7 +37,7 @@ public class gameOver : MonoBehaviour
 			GUI.color = Color.red;
 			GUI.Label(new Rect(screenX - 320,  screenY + 20,200,100), "Score " + scoreController.score);
 			GUI.Label(new Rect(screenX - 320,  screenY + 40,200,100), " " + fireballController.multiplierMessage); //getting multiplier message 
-			if(fireballController.hasHighScore is true) GUI.Label(new Rect(screenX - 320,  screenY + 60,200,100), "New Highscore! ");//new HighScore?
+			if(fireballController.hasHighScore) GUI.Label(new Rect(screenX - 320,  screenY + 60,200,100), "New Highscore! ");//new HighScore?
 		}
 			
 		if(GUI.Button(new Rect(screenX  -250 ,  screenY -130 ,200,75),"Back to main menu")) //going back to main menu
