@@ -14,7 +14,7 @@ public class archerController : MonoBehaviour
 	public virtual void Update()
 	{
 		//changing archer model to falling archer model when not on platform
-		if(!(transform.position.y >= -4.5f))
+		if(transform.position.y < -4.5f)
 		{
 			gameObject.renderer.material = archerFalling;
 		}
