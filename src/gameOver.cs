@@ -16,14 +16,11 @@ public class gameOver : MonoBehaviour
 
 	public virtual void OnGUI()
 	{		
-		bool onAlive = true;
 		GUI.skin = theme; //applying theme
-		float screenX = 0f;
-		float screenY = 0f;
-		screenX = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).x; //getting visual coordinates squared to the world 
-		screenY = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).y;
+		float screenX = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).x; //getting visual coordinates squared to the world 
+		float screenY = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).y;
 		
-		if(arrowController.hasLost == onAlive) //lose ending
+		if(arrowController.hasLost) //lose ending
 		{
 			GUI.color = Color.white; //message color
 			GUI.Label(new Rect(screenX - 270,  screenY + 20,200,100), "You have died");
