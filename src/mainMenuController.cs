@@ -25,10 +25,8 @@ public class mainMenuController : MonoBehaviour
 	public virtual void OnGUI()
 	{		
 		GUI.skin = theme; //applying Theme from GUI library
-		float screenX = 0f;
-		float screenY = 0f;
-		screenX = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).x; //getting visual coordinates squared to the world 
-		screenY = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).y;
+		float screenX = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).x; //getting visual coordinates squared to the world 
+		float screenY = Camera.main.WorldToScreenPoint(new Vector3(0,0,0)).y;
 		
 		playerName = GUI.TextField(new Rect(screenX + 100,  screenY - 45,150,50), playerName,40); //textfield that player can enter their name into
 
@@ -58,12 +56,9 @@ public class mainMenuController : MonoBehaviour
 		string[] nameBoard = playerPrefsX.GetStringArray("playerNames");
 		
 		//converting from built-in arrays to UnityScript arrays
-		Array arraynames = new Array();
-		Array arrayscore = new Array();
-		arraynames = (Array) nameBoard;
-		arrayscore = (Array) scoreBoard;
-		Array multiArray = new Array();
-		multiArray = (Array) new Array[]{arraynames, arrayscore};
+		Array arraynames = nameBoard;
+		Array arrayscore = scoreBoard;
+		Array multiArray = new Array[]{arraynames, arrayscore};
 
 		//giving the two arrays above (from registry) values of arraynames and arrayscore
 		for(int i = 0; i < arraynames.length - 1; i++)
@@ -74,7 +69,7 @@ public class mainMenuController : MonoBehaviour
 		//Bubble Sort
 		bool lessHigherScore = true; //due to while loop below
 		string swapname = null; //to hold the lower value of nameBoard while the swap occurs
-		float swapscore = 0; //to hold the lower value of  scoreBoard while the swap occurs
+		int swapscore = 0; //to hold the lower value of  scoreBoard while the swap occurs
 		while(lessHigherScore)
 		{ 
 			lessHigherScore = false;
@@ -87,7 +82,7 @@ public class mainMenuController : MonoBehaviour
 					nameBoard[i+1] = nameBoard[i]; //moving current lower spot to higher spot
 					scoreBoard[i+1] = scoreBoard[i]; //moving current lower spot to higher spot
 					nameBoard[i] = swapname; //moving higher values to lower spot
-					scoreBoard[i] = (int) swapscore; //creating a cast for the values passed to and from array scoreBoard, always made int
+					scoreBoard[i] = swapscore; //moving higher values to lower spot
 					lessHigherScore = true; //setting above while loop to run again as long as there are less then higher values disrupting  bubble sort
 					
 				}
