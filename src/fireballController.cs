@@ -79,8 +79,7 @@ public class fireballController : MonoBehaviour
 
 		else if(collision.gameObject.tag == "warlord")
 		{
-			warlordController enemyScript = null;
-			enemyScript = (warlordController) collision.gameObject.GetComponent(typeof(warlordController));
+			warlordController enemyScript = collision.gameObject.GetComponent<warlordController>();
 			Destroy(gameObject);
 			enemyScript.warlordLives -=  1;
 			
@@ -146,10 +145,9 @@ public class fireballController : MonoBehaviour
 		string[] nameBoard = playerPrefsX.GetStringArray("playerNames");
 		
 		//converting from array to list
-		Array arraynames = new Array();
+		Array arraynames = nameBoard;
 		List<int> toplist = new List<int>();
-		arraynames = (Array) nameBoard;
-		foreach(int S in scoreBoard) toplist.Add(S);
+		foreach(int score in scoreBoard) toplist.Add(score);
 		highscore = 0;
 		for(int i = 0; i < scoreBoard.Length; i++)
 		{
