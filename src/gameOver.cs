@@ -4,7 +4,7 @@ using UnityEngine;
 public class gameOver : MonoBehaviour
 {
 
-	public UnityEngine.GUISkin theme; //theme for GUI
+	public GUISkin theme; //theme for GUI
 
 	public virtual void Start()
 	{

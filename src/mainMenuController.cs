@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 
@@ -7,7 +6,7 @@ using Array = UnityScript.Lang.Array;
 public class mainMenuController : MonoBehaviour
 {
 
-	public UnityEngine.GUISkin theme;
+	public GUISkin theme;
 	[NonSerialized]
 	public static string playerName = "Enter your name"; //passing it to fireball controller for when it is saved
 	public Array arrayscores; //from fireball controller script
