@@ -26,8 +26,7 @@ public class chandelierController : MonoBehaviour
 			var warlord = GameObject.FindWithTag("warlord");
 			warlord.renderer.material = materials[1];
 			Quaternion rotation = warlord.transform.rotation;
-			rotation = Quaternion.Euler(rotation.eulerAngles.x, 270, rotation.eulerAngles.z);
-			warlord.transform.rotation = rotation;
+			warlord.transform.rotation = Quaternion.Euler(rotation.eulerAngles.x, 270, rotation.eulerAngles.z);
 			wizardShootingController.firestorm = true;
             AudioSource.PlayClipAtPoint(impact, transform.position, 7); //played apart, as this object is destroyed at frame end
         }
